@@ -185,6 +185,25 @@ namespace CyveDex.Controls
 		public object Value
 		{
 			get { return value; }
+			set
+			{
+				this.value = value;
+				Value newValue = value as Value;
+				// Anything that is not a Value, such as a channel with no value yet, is Invalid and
+				// is never passed on.
+				if (newValue == null)
+				{
+					SetState(ButtonStates.Invalid);
+					return;
+				}
+				SetState(newValue.ToDouble() != 0 ? ButtonStates.Pressed : ButtonStates.Unpressed);
+				if (!newValue.Equals(krtValue))
+				{
+					krtValue = newValue;
+					if (destinationChannel != null) destinationChannel.Value = krtValue;
+					OnValueChanged();
+				}
+			}
 		}
 		[Category("Button"),
 			Description("Gets the state of the Button represented by the current Value")]
@@ -527,10 +546,10 @@ namespace CyveDex.Controls
 			switch (style)
 			{
 				case ButtonStyles.CheckBox:
-					ControlPaint.DrawCheckBox(g, boxRect, state);
+					ControlPaint.DrawCheckBox(g, boxRect, (ButtonState)state);
 					break;
 				case ButtonStyles.RadioButton:
-					ControlPaint.DrawRadioButton(g, boxRect, state);
+					ControlPaint.DrawRadioButton(g, boxRect, (ButtonState)state);
 					break;
  			}
 		}
@@ -576,7 +595,7 @@ namespace CyveDex.Controls
 				{
 					// Null tooltip or description from the channel becomes an empty string.
 					ToolTipText = inf.ToolTip != null ? inf.ToolTip : "";
-					base.Text = inf.Description != null ? inf.Description : "";
+					Text = inf.Description != null ? inf.Description : "";
 				}
 			}
 		}
@@ -687,7 +706,7 @@ namespace CyveDex.Controls
 			Value = Pressed ? Values.Values.True : Values.Values.False;
 		}
 
-		private void OnValueChanged(IChannel sender, Value newValue)
+		private void OnValueChanged(object sender, Value newValue)
 		{
 			Value = newValue;
 		}

@@ -97,7 +97,7 @@ namespace CyveDex.Controls
         }
         #endregion
         #region Programmatic access to buttons
-        public void Add(CyveDex.IButton newButton)
+        public void Add(CyveDex.Controls.IButton newButton)
         {
             // Duplicates are ignored so the handler is attached only once per button.
             if (!buttonList.Contains(newButton))
@@ -113,7 +113,7 @@ namespace CyveDex.Controls
             if (!nameList.Contains(buttonName))
             {
                 nameList.Add(buttonName);
-                CyveDex.IButton newButton = OnObjectSearch(buttonName) as CyveDex.IButton;
+                CyveDex.Controls.IButton newButton = OnObjectSearch(buttonName) as CyveDex.Controls.IButton;
                 if (newButton != null)
                 {
                     Add(newButton);
@@ -122,14 +122,14 @@ namespace CyveDex.Controls
         }
         public void Clear()
         {
-            foreach (CyveDex.IButton thisButton in buttonList)
+            foreach (CyveDex.Controls.IButton thisButton in buttonList)
             {
                 thisButton.ValueChanged -= handler;
             }
             buttonList.Clear();
             nameList.Clear();
         }
-        public bool Contains(CyveDex.IButton testButton)
+        public bool Contains(CyveDex.Controls.IButton testButton)
         {
             return buttonList.Contains(testButton);
         }
@@ -137,7 +137,7 @@ namespace CyveDex.Controls
         {
             return nameList.Contains(testName);
         }
-        public void Remove(CyveDex.IButton byeByeButton)
+        public void Remove(CyveDex.Controls.IButton byeByeButton)
         {
             if (buttonList.Contains(byeByeButton))
             {
@@ -155,9 +155,9 @@ namespace CyveDex.Controls
                 {
                     // Matching is by Name, so a button added directly with this name is also
                     // removed, but only the first match.
-                    if (((CyveDex.IButton)buttonList[loop]).Name == byeByeName)
+                    if (((CyveDex.Controls.IButton)buttonList[loop]).Name == byeByeName)
                     {
-                        ((CyveDex.IButton)buttonList[loop]).ValueChanged -= handler;
+                        ((CyveDex.Controls.IButton)buttonList[loop]).ValueChanged -= handler;
                         buttonList.RemoveAt(loop);
                         // Stopping here also avoids skipping the element that shifts into the
                         // removed index.
@@ -172,7 +172,7 @@ namespace CyveDex.Controls
             // If set switch off others
             if (newVal.ToDouble() != 0)
             {
-                foreach (CyveDex.IButton thisButton in buttonList)
+                foreach (CyveDex.Controls.IButton thisButton in buttonList)
                 {
                     // Equals rather than a reference check decides which button is the sender.
                     if (!sender.Equals(thisButton))
@@ -227,7 +227,7 @@ namespace CyveDex.Controls
             // Check that for every item in list of names there is a corresponding button
             for (int loop2 = 0; loop2 < nameList.Count; loop2++)
             {
-                CyveDex.IButton newButton = OnObjectSearch((string)nameList[loop2]) as CyveDex.IButton;
+                CyveDex.Controls.IButton newButton = OnObjectSearch((string)nameList[loop2]) as CyveDex.Controls.IButton;
                 if (newButton != null)
                 {
                     Add(newButton);
@@ -240,7 +240,7 @@ namespace CyveDex.Controls
         /// </summary>
         public virtual void Disconnect()
         {
-            foreach (CyveDex.IButton thisButton in buttonList)
+            foreach (CyveDex.Controls.IButton thisButton in buttonList)
             {
                 thisButton.ValueChanged -= handler;
             }

@@ -44,5 +44,10 @@ namespace CyveDex.Controls
 	/// The styles of button component.
 	/// </summary>
 	public enum ButtonStyles {Button=0, CheckBox=1, RadioButton=2}
+
+	/// <summary>
+	/// The directions in which the text of a button reads.
+	/// </summary>
+	public enum TextOrientations {Normal=0, Right=1, Left=2, Inverted=3}
 	#endregion
 }
