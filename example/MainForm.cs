@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using CyveDex.Controls;
 using CyveDex.Stubs;
+using Button = CyveDex.Controls.Button;
 
 namespace CyveDex.Example
 {
@@ -29,12 +30,12 @@ namespace CyveDex.Example
 				channel.ValueChanged += delegate { ShowValues(); };
 			}
 
-			AddButton("pushButton", new CyveDex.Controls.Button(), "Pump", 10, 10);
-			CyveDex.Controls.Button checkBox = AddButton("checkBox", new CyveDex.Controls.Button(), "Pump", 190, 10);
+			AddButton("pushButton", new Button(), "Pump", 10, 10);
+			Button checkBox = AddButton("checkBox", new Button(), "Pump", 190, 10);
 			checkBox.Style = ButtonStyles.CheckBox;
-			CyveDex.Controls.Button radioButton = AddButton("radioButton", new CyveDex.Controls.Button(), "Light", 10, 60);
+			Button radioButton = AddButton("radioButton", new Button(), "Light", 10, 60);
 			radioButton.Style = ButtonStyles.RadioButton;
-			CyveDex.Controls.Button autoReturn = AddButton("autoReturn", new CyveDex.Controls.Button(), "Horn", 10, 110);
+			Button autoReturn = AddButton("autoReturn", new Button(), "Horn", 10, 110);
 			autoReturn.Type = ButtonReturnTypes.AutoReturn;
 			PictureButton pictureButton = (PictureButton)AddButton("pictureButton", new PictureButton(), "Light", 190, 60);
 			pictureButton.Size = new Size(170, 90);
@@ -54,7 +55,7 @@ namespace CyveDex.Example
 
 			foreach (System.Windows.Forms.Control control in Controls)
 			{
-				CyveDex.Controls.Button button = control as CyveDex.Controls.Button;
+				Button button = control as Button;
 				if (button != null)
 				{
 					button.ObjectSearch += new ObjectSearchEventHandler(channels.Find);
@@ -63,7 +64,7 @@ namespace CyveDex.Example
 			}
 		}
 
-		private CyveDex.Controls.Button AddButton(string name, CyveDex.Controls.Button button, string channel, int x, int y)
+		private Button AddButton(string name, Button button, string channel, int x, int y)
 		{
 			button.Name = name;
 			button.SetBounds(x, y, 170, 40);
