@@ -163,17 +163,7 @@ namespace CyveDex.Controls
 		/// </summary>
 		public static void DrawSquareBorder(Graphics g, Rectangle r, BorderStyles style, Color back, int width)
 		{
-			if (style == BorderStyles.None) return;
-			Color topLeft, bottomRight;
-			EdgeColors(style, back, out topLeft, out bottomRight);
-			Point innerTopRight = new Point(r.Right - width, r.Top + width);
-			Point innerBottomLeft = new Point(r.Left + width, r.Bottom - width);
-			using (SolidBrush b = new SolidBrush(topLeft))
-				g.FillPolygon(b, new Point[] {new Point(r.Left, r.Bottom), r.Location, new Point(r.Right, r.Top),
-					innerTopRight, new Point(r.Left + width, r.Top + width), innerBottomLeft});
-			using (SolidBrush b = new SolidBrush(bottomRight))
-				g.FillPolygon(b, new Point[] {new Point(r.Right, r.Top), new Point(r.Right, r.Bottom), new Point(r.Left, r.Bottom),
-					innerBottomLeft, new Point(r.Right - width, r.Bottom - width), innerTopRight});
+			DrawShapedBorder(g, r, style, back, Shapes.Square, width);
 		}
 
 		/// <summary>
@@ -181,14 +171,21 @@ namespace CyveDex.Controls
 		/// </summary>
 		public static void DrawShapedBorder(Graphics g, Rectangle r, BorderStyles style, Color back, Shapes shape, int width)
 		{
-			if (shape == Shapes.Square)
-			{
-				DrawSquareBorder(g, r, style, back, width);
-				return;
-			}
 			if (style == BorderStyles.None) return;
 			Color topLeft, bottomRight;
 			EdgeColors(style, back, out topLeft, out bottomRight);
+			if (shape == Shapes.Square)
+			{
+				Point innerTopRight = new Point(r.Right - width, r.Top + width);
+				Point innerBottomLeft = new Point(r.Left + width, r.Bottom - width);
+				using (SolidBrush b = new SolidBrush(topLeft))
+					g.FillPolygon(b, new Point[] {new Point(r.Left, r.Bottom), r.Location, new Point(r.Right, r.Top),
+						innerTopRight, new Point(r.Left + width, r.Top + width), innerBottomLeft});
+				using (SolidBrush b = new SolidBrush(bottomRight))
+					g.FillPolygon(b, new Point[] {new Point(r.Right, r.Top), new Point(r.Right, r.Bottom), new Point(r.Left, r.Bottom),
+						innerBottomLeft, new Point(r.Right - width, r.Bottom - width), innerTopRight});
+				return;
+			}
 			// The pen runs along the middle of the edge, so the ellipse lies half a width inside.
 			RectangleF e = new RectangleF(r.X + width / 2f, r.Y + width / 2f, r.Width - width, r.Height - width);
 			using (Pen pen = new Pen(topLeft, width)) g.DrawArc(pen, e, 135, 180);
