@@ -70,7 +70,7 @@ namespace CyveDex.Controls
             state = ButtonStates.Unpressed;
 			oldState = ButtonStates.Unpressed;
 			newState = ButtonStates.Unpressed;
-			appearance = BorderStyles.SunkenThin;
+			appearance = BorderStyles.RaisedThin;
 			SetLook();
 		}
 
@@ -403,6 +403,7 @@ namespace CyveDex.Controls
                 g.Clip = rgn;
                 DrawShapedBorder(g, this.DisplayRectangle, appearance, this.BackColor, shape, 2);
                 g.Clip = old;
+                old.Dispose();
                 rgn.Dispose();
                 path.Dispose();
 			}
@@ -536,6 +537,7 @@ namespace CyveDex.Controls
 				// here or the box would be drawn rotated.
 				g.ResetTransform();
 				sb.Dispose();
+				sf.Dispose();
   			}
 		}
 
@@ -572,11 +574,11 @@ namespace CyveDex.Controls
 			{
   				if (state == ButtonStates.Pressed)
   				{
-  					newAppearance = BorderStyles.RaisedThin;
+  					newAppearance = BorderStyles.SunkenThin;
   				}
   				else if (state == ButtonStates.Unpressed)
   				{
-  					newAppearance = BorderStyles.SunkenThin;
+  					newAppearance = BorderStyles.RaisedThin;
   				}
   			}
   			if (appearance != newAppearance)

@@ -66,6 +66,7 @@ namespace CyveDex.Controls
         {
             if (disposing)
             {
+                Disconnect();
                 if ( components != null )
                     components.Dispose();
             }

@@ -36,7 +36,8 @@ namespace CyveDex.Controls.Tests
 							}
 							else
 							{
-								Color edge = pressed ? ControlPaint.Light(back) : ControlPaint.Dark(back);
+								// Pressed sinks with its text, unpressed stands raised.
+								Color edge = pressed ? ControlPaint.Dark(back) : ControlPaint.Light(back);
 								Assert.True(Ui.Near(edge, bitmap.GetPixel(0, 30), 2), where + ": edge " + bitmap.GetPixel(0, 30));
 							}
 
@@ -62,12 +63,12 @@ namespace CyveDex.Controls.Tests
 			Bitmap bitmap = Ui.Paint(button);
 			Color back = button.BackColor;
 
-			// The control's raised border and, inside it, the button's edge, sunken while unpressed, are ellipses.
+			// The control's raised border and, inside it, the button's edge, raised while unpressed, are ellipses.
 			Assert.Equal(new Rectangle(4, 4, 92, 52), button.DisplayRectangle);
 			Assert.True(Ui.Near(back, bitmap.GetPixel(1, 1), 2));
 			Assert.True(Ui.Near(ControlPaint.Light(back), bitmap.GetPixel(1, 30), 2));
-			Assert.True(Ui.Near(ControlPaint.Dark(back), bitmap.GetPixel(5, 30), 2));
-			Assert.True(Ui.Near(ControlPaint.Light(back), bitmap.GetPixel(94, 30), 2));
+			Assert.True(Ui.Near(ControlPaint.Light(back), bitmap.GetPixel(5, 30), 2));
+			Assert.True(Ui.Near(ControlPaint.Dark(back), bitmap.GetPixel(94, 30), 2));
 			Assert.True(Ui.Near(ControlPaint.Dark(back), bitmap.GetPixel(98, 30), 2));
 		}
 	}
