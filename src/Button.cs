@@ -36,7 +36,7 @@ namespace CyveDex.Controls
   		private Rectangle textRect;
   		private bool demoMode;
   		private Rectangle boxRect;
-  		private Value krtValue;
+  		private Value currentValue;
   		private ButtonStates state, oldState, newState;
   		private BorderStyles appearance;
 
@@ -66,7 +66,7 @@ namespace CyveDex.Controls
 			boxRect = Rectangle.Empty;
             textRect = Rectangle.Empty;
             boundsRect = Rectangle.Empty;
-            krtValue = Values.Values.False;
+            currentValue = Values.Values.False;
             state = ButtonStates.Unpressed;
 			oldState = ButtonStates.Unpressed;
 			newState = ButtonStates.Unpressed;
@@ -197,10 +197,10 @@ namespace CyveDex.Controls
 					return;
 				}
 				SetState(newValue.ToDouble() != 0 ? ButtonStates.Pressed : ButtonStates.Unpressed);
-				if (!newValue.Equals(krtValue))
+				if (!newValue.Equals(currentValue))
 				{
-					krtValue = newValue;
-					if (destinationChannel != null) destinationChannel.Value = krtValue;
+					currentValue = newValue;
+					if (destinationChannel != null) destinationChannel.Value = currentValue;
 					OnValueChanged();
 				}
 			}
@@ -229,13 +229,13 @@ namespace CyveDex.Controls
 					if (sourceChannel != null)
 					{
 						sourceChannel.ValueChanged -= srcHdlr;
-                        ((IConnectable)sourceChannel).PropertyChanged -= propertyHdlr;
+                        sourceChannel.PropertyChanged -= propertyHdlr;
 					}
 					sourceChannel = value;
 					if (sourceChannel != null)
 					{
 						sourceChannel.ValueChanged += srcHdlr; 
-                        ((IConnectable)sourceChannel).PropertyChanged += propertyHdlr;
+                        sourceChannel.PropertyChanged += propertyHdlr;
 						// The current channel value is pulled in at once instead of waiting for
 						// the next change.
 						Value = sourceChannel.Value;
@@ -264,7 +264,7 @@ namespace CyveDex.Controls
 					if (destinationChannel != null)
 					{
 						// A newly attached destination is sent the current value at once.
-						destinationChannel.Value = krtValue;
+						destinationChannel.Value = currentValue;
 					}
 					OnPropertyChanged("DestinationChannel");
 				}
@@ -446,8 +446,7 @@ namespace CyveDex.Controls
 
 		protected void DrawText(Graphics g)
 		{
-			int Length = text.Length;
-			if (Length > 0)
+			if (text.Length > 0)
 			{
 				Color c;
 				StringFormat sf = new StringFormat();
@@ -723,7 +722,7 @@ namespace CyveDex.Controls
 		protected virtual void OnValueChanged()
 		{
 			if (ValueChanged  != null)
-				ValueChanged(this, krtValue);
+				ValueChanged(this, currentValue);
 		}
 		#endregion
 		#region "Standard Connect and Disconnect"
