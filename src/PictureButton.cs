@@ -12,7 +12,7 @@ namespace CyveDex.Controls {
 	///			<item><i><see cref="PictureButton.Picture"/>, <see cref="PictureButton.DownPicture"/> and <see cref="PictureButton.DisabledPicture"/></i> which define the pictures to be shown when button is	'unpressed', 'pressed' and 'disabled'</item>
 	///			<item><i><see cref="PictureButton.PictureEnabled"/>, <see cref="PictureButton.DownPictureEnabled"/> and <see cref="PictureButton.DisabledPictureEnabled"/></i> which determine whether whether the 'unpressed', 'pressed' and 'disabled' pictures are shown or not.</item>
 	///			<item><i><see cref="Button.DigitalExpression"/></i> which defines the Digital expression determining whether the button's pressed state.</item>
-	///			<item><i><see cref="Button.PressReturnType"/></i> which determines whether the button is Normal (returns when not pressed), Sticky (remains in pressed state once pressed once) or Auto-Return (returns automatically after the executions defined in <see cref="Button.AutoReturnScriptTargetId"/> have been executed) </item>
+	///			<item><i><see cref="Button.Type"/></i> which determines whether the button is Normal (returns when not pressed), Sticky (remains in pressed state once pressed once) or Auto-Return (returns automatically after the executions defined in <see cref="Button.AutoReturnScriptTargetId"/> have been executed) </item>
 	///		</list>
 	/// </para>
 	/// <para>The font, font scale factor, border properties, text and tooltip are all derived from Control.</para>
@@ -75,9 +75,8 @@ namespace CyveDex.Controls {
 		}
 
 		#region Designer generated constructor
-		#pragma warning disable 417
 		/// <summary>
-		/// Stays null in the shown code; Dispose checks for null before disposing it.
+		/// Stays null; Dispose checks for null before disposing it.
 		/// </summary>
 		private System.ComponentModel.Container components = null;
 
@@ -93,7 +92,6 @@ namespace CyveDex.Controls {
 			}
 			base.Dispose( disposing );
 		}
-		#pragma warning restore 417
 
 		#region Component Designer generated code
 		/// <summary>
@@ -109,7 +107,7 @@ namespace CyveDex.Controls {
 			// 
 			// Picture
 			// 
-			picture.BorderStyle = 0;
+			picture.BorderStyle = BorderStyles.None;
 			picture.Name = "picture";
 			picture.Size = new Size(2, 2);
 			picture.TabIndex = 0;
@@ -117,7 +115,7 @@ namespace CyveDex.Controls {
 			// 
 			// downPicture
 			// 
-			downPicture.BorderStyle = 0;
+			downPicture.BorderStyle = BorderStyles.None;
 			downPicture.Name = "downPicture";
 			downPicture.Size = new Size(2, 2);
 			downPicture.TabIndex = 1;
@@ -125,7 +123,7 @@ namespace CyveDex.Controls {
 			// 
 			// disabledPicture
 			// 
-			disabledPicture.BorderStyle = 0;
+			disabledPicture.BorderStyle = BorderStyles.None;
 			disabledPicture.Name = "disabledPicture";
 			disabledPicture.Size = new Size(2, 2);
 			disabledPicture.TabIndex = 2;
@@ -384,18 +382,18 @@ namespace CyveDex.Controls {
 					picture.Visible     = false;
 					set                   = InputEnabled && downPictureEnabled;
 					downPicture.Visible   = set;
-					bool dPOK         = !InputEnabled && disabledPictureEnabled;
-					disabledPicture.Visible = dPOK;
-					set|=dPOK;
+					bool disabledPictureShown = !InputEnabled && disabledPictureEnabled;
+					disabledPicture.Visible = disabledPictureShown;
+					set|=disabledPictureShown;
 					break;
 
 				case ButtonStates.Unpressed:
 					set                   = InputEnabled && pictureEnabled;
 					picture.Visible     = set;
 					downPicture.Visible   = false;
-					dPOK                  = !InputEnabled && disabledPictureEnabled;
-					disabledPicture.Visible = dPOK;
-					set|=dPOK;
+					disabledPictureShown = !InputEnabled && disabledPictureEnabled;
+					disabledPicture.Visible = disabledPictureShown;
+					set|=disabledPictureShown;
 					break;
 			}
 
@@ -415,7 +413,7 @@ namespace CyveDex.Controls {
 		
 
 		#endregion
-		#region IBrush Interface implementation
+		#region Connection and IButton implementation
 
 		/// <summary>
 		/// Connects control to source of data
