@@ -226,9 +226,9 @@ namespace CyveDex.Controls
         public virtual void Connect()
         {
             // Check that for every item in list of names there is a corresponding button
-            for (int loop2 = 0; loop2 < nameList.Count; loop2++)
+            for (int loop = 0; loop < nameList.Count; loop++)
             {
-                CyveDex.Controls.IButton newButton = OnObjectSearch((string)nameList[loop2]) as CyveDex.Controls.IButton;
+                CyveDex.Controls.IButton newButton = OnObjectSearch((string)nameList[loop]) as CyveDex.Controls.IButton;
                 if (newButton != null)
                 {
                     Add(newButton);
